@@ -5,8 +5,8 @@ public class ChangeCar : MonoBehaviour
 	public string selectedCar;
 	public GameObject[] Cars;
 	public CarGUI gui;
-    public DummyTarget DummyCameraTarget;
-    public DummyTarget DummyCameraTarget2;
+    public CarCamTarget DummyCameraTarget;
+    public CarCamInteriorTarget DummyCameraTarget2;
 
 	// Use this for initialization
 	void Awake () {
