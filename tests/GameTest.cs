@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,8 @@ public abstract class GameTest : IDisposable
 	{
 		PlayerPrefs.Open(prefsFile);
 		PlayerLoop.Reset();
+		Scenes.Register();
+		CrossPlatformInput.SetAxis("Vertical", 0);
 		Shared.Instance.mode = 1;
 		Shared.Instance.env = "01";
 		Shared.Instance.Steeringmode = 1;
@@ -24,4 +27,14 @@ public abstract class GameTest : IDisposable
 	}
 
 	public void Dispose() { File.Delete(prefsFile); }
+
+	protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>().Single(); }
+
+	// Loads a scene as a level load does and runs its first frame.
+	protected static T Load<T>(int level) where T : UnityEngine.Object
+	{
+		PlayerLoop.LoadLevel(level);
+		PlayerLoop.Frame();
+		return Find<T>();
+	}
 }

@@ -28,6 +28,12 @@ namespace UnityEngine
 			(obj as GameObject ?? ((Component)obj).gameObject).kept = true;
 		}
 
+		// The components of this type on active objects.
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return PlayerLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+		}
+
 		public override string ToString() { return name; }
 	}
 
