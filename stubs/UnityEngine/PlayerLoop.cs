@@ -71,15 +71,14 @@ namespace UnityEngine
 			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) ActiveChanged(go, true);
 		}
 
-		// Forgets every object, call and level state, for a fresh start.
+		// Destroys every object and forgets pending calls, for a fresh start; frames go on being counted.
 		public static void Reset()
 		{
-			objects.Clear();
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) Destroy(go);
 			invocations.Clear();
 			routines.Clear();
 			pendingLevel = null;
 			Time.now = 0;
-			Time.frameCount = 0;
 			Time.timeScale = 1;
 		}
 
