@@ -390,7 +390,43 @@ void Awake()
 		Chartboost.didFailToLoadMoreApps += didFailToLoadMoreApps;
 		Chartboost.didDismissMoreApps += didDismissMoreApps;
 		Chartboost.didCloseMoreApps += didCloseMoreApps;
+		obj.onSuccess = onPurchaseSuccess;
+		obj.onRestored = onPurchaseRestored;
     }
+
+	void onPurchaseSuccess(Sdkbox.Product product)
+	{
+		switch (product.name) {
+		case "unlock":
+			Shared.Instance.LoadData ();
+			for (int i = 0; i < Shared.Instance.carLocked.Length; i++) {
+				Shared.Instance.carLocked [i] = "0";
+			}
+			Shared.Instance.StoreData ();
+			break;
+		case "noads":
+			PlayerPrefs.SetInt ("noads", 1);
+			adsButton.enabled = false;
+			break;
+		case "multiplier":
+			PlayerPrefs.SetInt ("multiplier", 1);
+			multiplierBt.enabled = false;
+			break;
+		default:
+			Shared.Instance.currency += float.Parse (product.name);
+			Shared.Instance.SaveScore ();
+			cashAmtDifficulty.text = cashAmtMode.text = cashAmtShop.text = cashAmtLevel.text = cashAmount.text = Shared.Instance.currency.ToString();
+			break;
+		}
+	}
+
+	void onPurchaseRestored(Sdkbox.Product product)
+	{
+		if (product.name == "unlock" || product.name == "noads" || product.name == "multiplier") {
+			onPurchaseSuccess (product);
+			restoredpopup.alpha = 1;
+		}
+	}
 
     public void didCompleteRewardedVideo(CBLocation location, int reward){
 		Shared.Instance.currency += 1000;

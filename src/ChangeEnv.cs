@@ -29,9 +29,10 @@ public class ChangeEnv : MonoBehaviour
                     selectedEnv = "01";
                     break;
 	        }
-            // Stored under "SelectedEnv", then the scene reloads so Awake instantiates the new
-            // environment.
+            // Stored under "SelectedEnv" and in Shared.Instance.env, which Awake reads when the scene
+            // reloads to instantiate the new environment.
             PlayerPrefs.SetString("SelectedEnv", selectedEnv);
+            Shared.Instance.env = selectedEnv;
             Application.LoadLevelAsync(Application.loadedLevelName);
         }
 

@@ -966,7 +966,7 @@ public class InGameNotifier : MonoBehaviour {
 			currentlane = 0;
 		}
 
-		if (Shared.Instance.mode == 1 || Shared.Instance.mode == 2 || Shared.Instance.mode == 4) {
+		if (Shared.Instance.mode == 1 || Shared.Instance.mode == 3 || Shared.Instance.mode == 4) {
 			for (int i = 0; i < AICars.Length; i++) {
 
 				if(AICars[i].lane == currentlane){
@@ -979,7 +979,7 @@ public class InGameNotifier : MonoBehaviour {
 			}
 		}
 
-		if (Shared.Instance.mode == 3) {
+		if (Shared.Instance.mode == 2) {
 			for (int i = 0; i < AICars2Way.Length; i++) {
 				if(AICars2Way[i].lane == currentlane){
 					if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < f)

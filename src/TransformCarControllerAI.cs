@@ -98,6 +98,8 @@ public class TransformCarControllerAI : MonoBehaviour
     }  
 
 
+    void FixedUpdate () { Move (0, 0); }
+
     public void Move(float steerInput, float accelBrakeInput)
 	{
 		CalculateSpeed(accelBrakeInput); 

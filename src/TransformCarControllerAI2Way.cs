@@ -66,6 +66,8 @@ public class TransformCarControllerAI2Way : MonoBehaviour
     }  
 
 
+    void FixedUpdate () { Move (0, 0); }
+
     public void Move(float steerInput, float accelBrakeInput)
 	{
 		CalculateSpeed(accelBrakeInput); 

@@ -30,6 +30,15 @@ public abstract class GameTest : IDisposable
 
 	protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>().Single(); }
 
+	// The race scene in this mode, run past its countdown.
+	protected static InGameNotifier Race(int mode)
+	{
+		Shared.Instance.mode = mode;
+		InGameNotifier game = Load<InGameNotifier>(1);
+		PlayerLoop.Run(3.6f);
+		return game;
+	}
+
 	// Loads a scene as a level load does and runs its first frame.
 	protected static T Load<T>(int level) where T : UnityEngine.Object
 	{

@@ -1,0 +1,31 @@
+using ChartboostSDK;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests : GameTest
+{
+	[Fact]
+	public void PaidPurchasesApplyWhileTheBillingStandInAnswersUnpaid()
+	{
+		ButtonsNotifier menu = Load<ButtonsNotifier>(0);
+		menu.on60000Click();
+		menu.onAdsPurchase();
+		Assert.Equal(5000, Shared.Instance.currency);
+		Assert.Equal(0, Shared.Instance.isRemoveAdsDone());
+
+		// The payment is made here, by the test alone.
+		menu.obj.onSuccess(new Sdkbox.Product { name = "60000" });
+		menu.obj.onSuccess(new Sdkbox.Product { name = "noads" });
+		Assert.Equal(65000, Shared.Instance.currency);
+		Assert.Equal("65000", menu.cashAmtShop.text);
+		Assert.Equal(1, Shared.Instance.isRemoveAdsDone());
+		Assert.False(menu.adsButton.enabled);
+
+		Chartboost.cacheInterstitial(CBLocation.Default);
+		InGameNotifier game = Race(1);
+		game.PlayerCars[0].isDestroyed = true;
+		PlayerLoop.Frame();
+		Assert.Equal(1, game.GameOverScreen.alpha);
+		Assert.True(Chartboost.hasInterstitial(CBLocation.Default));
+	}
+}
