@@ -34,7 +34,7 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static string productName = "Game";
 		public static string dataPath = "/Game/Assets";
-		public static bool isQuitting { get; private set; }
+		public static bool isQuitting { get; internal set; }
 
 		public static AsyncOperation LoadLevelAsync(int index) { PlayerLoop.pendingLevel = index; return new AsyncOperation(); }
 		public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(PlayerLoop.levels.First(l => l.Value.Key == name).Key); }
@@ -80,6 +80,7 @@ namespace UnityEngine
 			pendingLevel = null;
 			Time.now = 0;
 			Time.timeScale = 1;
+			Application.isQuitting = false;
 		}
 
 		public static void Frame()
@@ -169,9 +170,10 @@ namespace UnityEngine
 		internal static void Destroy(GameObject go)
 		{
 			if (go.destroyed) return;
-			if (go.activeInHierarchy) ActiveChanged(go, false);
-			foreach (Transform child in go.transform.children.ToList()) Destroy(child.gameObject);
+			bool wasActive = go.activeInHierarchy;
 			go.destroyed = true;
+			if (wasActive) ActiveChanged(go, false);
+			foreach (Transform child in go.transform.children.ToList()) Destroy(child.gameObject);
 			objects.Remove(go);
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 		}
