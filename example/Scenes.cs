@@ -25,7 +25,7 @@ public static class Scenes
 
 	static GameObject Box(GameObject go, float width, float length)
 	{
-		go.AddComponent<BoxCollider>().size = new Vector3(width, 1.2f, length);
+		go.AddComponent<BoxCollider>().size = new Vector3(width, 1.5f, length);
 		return go;
 	}
 
@@ -79,6 +79,7 @@ public static class Scenes
 		buttons.obj = Make("IAP").AddComponent<Sdkbox.IAP>();
 		buttons.CashSound = new AudioClip();
 		buttons.cars = new Sprite[8];
+		foreach (UI2DSprite day in buttons.DayRewards) day.color = new Color(0.5f, 0.5f, 0.5f, 1);
 
 		CarSelector selector = Make("CarSelector").AddComponent<CarSelector>();
 		selector.cars = Enumerable.Range(1, 8).Select(i => Make("Car0" + i, selector.transform)).ToArray();

@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
 		PlayerLoop.Reset();
 		Scenes.Register();
 		CrossPlatformInput.SetAxis("Vertical", 0);
+		AudioListener.volume = 1;
 		Shared.Instance.mode = 1;
 		Shared.Instance.env = "01";
 		Shared.Instance.Steeringmode = 1;
@@ -29,6 +30,17 @@ public abstract class GameTest : IDisposable
 	public void Dispose() { File.Delete(prefsFile); }
 
 	protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>().Single(); }
+
+	// What the game and the stand-ins print while the action runs.
+	protected static string Output(Action action)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
 
 	// The race scene in this mode, run past its countdown.
 	protected static InGameNotifier Race(int mode)
