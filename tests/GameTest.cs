@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
 		Scenes.Register();
 		CrossPlatformInput.SetAxis("Vertical", 0);
 		AudioListener.volume = 1;
+		Everyplay.StopRecording();
 		Shared.Instance.mode = 1;
 		Shared.Instance.env = "01";
 		Shared.Instance.Steeringmode = 1;

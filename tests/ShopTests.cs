@@ -28,4 +28,26 @@ public class ShopTests : GameTest
 		Assert.Equal(1, game.GameOverScreen.alpha);
 		Assert.True(Chartboost.hasInterstitial(CBLocation.Default));
 	}
+
+	[Fact]
+	public void RestoreReappliesUnlockNoAdsAndMultiplierButNoCoins()
+	{
+		ButtonsNotifier menu = Load<ButtonsNotifier>(0);
+		menu.onRestore();
+		menu.onUnlockAllClick();
+		Assert.Equal(0, menu.restoredpopup.alpha);
+		menu.popupInapp.alpha = 1;
+		menu.onPurchaseClose();
+		Assert.Equal(0, menu.popupInapp.alpha);
+
+		menu.obj.onRestored(new Sdkbox.Product { name = "25000" });
+		Assert.Equal(0, menu.restoredpopup.alpha);
+		Assert.Equal(5000, Shared.Instance.currency);
+		menu.obj.onRestored(new Sdkbox.Product { name = "multiplier" });
+		menu.obj.onRestored(new Sdkbox.Product { name = "unlock" });
+		Assert.Equal(1, menu.restoredpopup.alpha);
+		Assert.True(Shared.Instance.isMultiplier());
+		Assert.False(menu.multiplierBt.enabled);
+		Assert.Equal("0,0,0,0,0,0,0,0", PlayerPrefs.GetString("carLocked"));
+	}
 }
