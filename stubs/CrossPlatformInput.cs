@@ -21,13 +21,11 @@ public static class CrossPlatformInput
 	public class VirtualButton
 	{
 		public string name { get; private set; }
-		public bool matchWithInputManager { get; private set; }
 		internal int pressedFrame = -1;
 
 		public VirtualButton(string name, bool matchToInputSettings)
 		{
 			this.name = name;
-			matchWithInputManager = matchToInputSettings;
 			buttons[name] = this;
 		}
 

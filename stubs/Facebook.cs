@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Facebook.Unity
 {
-	public interface ILoginResult { AccessToken AccessToken { get; } }
+	public interface ILoginResult { }
 
 	public interface IShareResult
 	{
@@ -26,7 +26,6 @@ namespace Facebook.Unity
 	{
 		class Result : ILoginResult, IShareResult
 		{
-			public AccessToken AccessToken { get; set; }
 			public bool Cancelled { get { return false; } }
 			public string Error { get { return null; } }
 			public string PostId { get; set; }
@@ -47,7 +46,7 @@ namespace Facebook.Unity
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions, Action<ILoginResult> callback)
 		{
 			AccessToken.CurrentAccessToken = new AccessToken { UserId = "1", Permissions = permissions.ToList() };
-			callback(new Result { AccessToken = AccessToken.CurrentAccessToken });
+			callback(new Result());
 		}
 
 		public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, Action<IShareResult> callback)

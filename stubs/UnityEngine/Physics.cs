@@ -30,7 +30,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public float distance { get; internal set; }
-		public Vector3 point { get; internal set; }
 		public Transform transform { get { return collider.transform; } }
 	}
 
@@ -98,7 +97,7 @@ namespace UnityEngine
 				}
 				if (inside || enter > exit || enter >= best) continue;
 				best = enter;
-				hitInfo = new RaycastHit { collider = box, distance = enter, point = origin + d * enter };
+				hitInfo = new RaycastHit { collider = box, distance = enter };
 			}
 			return hitInfo.collider != null;
 		}

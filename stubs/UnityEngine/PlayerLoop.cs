@@ -31,7 +31,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get; internal set; }
 		public static string productName = "Game";
 		public static string dataPath = "/Game/Assets";
 		public static bool isQuitting { get; internal set; }
@@ -63,7 +62,6 @@ namespace UnityEngine
 		{
 			pendingLevel = null;
 			foreach (GameObject go in objects.Where(g => g.transform.parent == null && !g.kept).ToList()) Destroy(go);
-			Application.loadedLevel = index;
 			Application.loadedLevelName = levels[index].Key;
 			building++;
 			try { levels[index].Value(); }
