@@ -12,7 +12,7 @@ public static class Program
 	{
 		// Saved data lives in GAME_PREFS, or in the user's application data.
 		PlayerPrefs.Open(Environment.GetEnvironmentVariable("GAME_PREFS")
-			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "traffic-racer", "PlayerPrefs.txt"));
+			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "racing-game", "PlayerPrefs.txt"));
 		Scenes.Register();
 		PlayerLoop.LoadLevel(0);
 		PlayerLoop.Frame();
