@@ -173,7 +173,8 @@ public static class Scenes
 
 		GameObject skid = Make("SkidMark", Make("SkidMarks").transform);
 		skid.AddComponent<Renderer>();
-		Set(skid.AddComponent<SkidTrail>(), "persistTime", 1f);
-		Set(skid.GetComponent<SkidTrail>(), "fadeDuration", 2f);
+		SkidTrail trail = skid.AddComponent<SkidTrail>();
+		Set(trail, "persistTime", 1f);
+		Set(trail, "fadeDuration", 2f);
 	}
 }
