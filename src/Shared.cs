@@ -26,6 +26,7 @@ public class Shared
 		get {
 			if (instance == null) {
 				instance = new Shared ();
+				instance.LoadScore ();
 			}
 			return instance;
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using ChartboostSDK;
 using GooglePlayGames;
 using UnityEngine;
@@ -184,12 +185,21 @@ public class MenuTests : GameTest
 	[Fact]
 	public void DailyRewardsPayByStreakAndResetAfterTwoDays()
 	{
+		// A start as a new run, with coins saved by an earlier one.
+		PlayerPrefs.SetFloat("dollar", 7000);
+		PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1).AddMinutes(-1)));
+		PlayerPrefs.SetInt("PrizeDay", 1);
+		typeof(Shared).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		ButtonsNotifier menu = Load<ButtonsNotifier>(0);
+		foreach (UILabel cash in new[] { menu.cashAmount, menu.cashAmtLevel, menu.cashAmtShop, menu.cashAmtMode, menu.cashAmtDifficulty })
+			Assert.Equal("7100", cash.text);
+		Assert.Equal(7100, PlayerPrefs.GetFloat("dollar"));
+
 		PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1).AddMinutes(-1)));
 		PlayerPrefs.SetInt("PrizeDay", 2);
 		menu.OpenDailyRewards();
-		Assert.Equal(5200, Shared.Instance.currency);
-		Assert.Equal("5200", menu.cashAmtLevel.text);
+		Assert.Equal(7300, Shared.Instance.currency);
+		Assert.Equal("7300", menu.cashAmtLevel.text);
 		Assert.Equal(3, PlayerPrefs.GetInt("PrizeDay"));
 		PlayerLoop.Frame();
 		Assert.Equal(Color.white, menu.DayRewards[2].color);
@@ -201,7 +211,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("PrizeDay", 4);
 		menu.OpenDailyRewards();
 		Assert.Equal(1, PlayerPrefs.GetInt("PrizeDay"));
-		Assert.Equal(5200, Shared.Instance.currency);
+		Assert.Equal(7300, Shared.Instance.currency);
 	}
 
 	[Fact]
