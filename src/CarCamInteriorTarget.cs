@@ -39,7 +39,7 @@ public class CarCamInteriorTarget : MonoBehaviour
 
 
         transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        transform.Rotate(car.transform.rotation.x, transform.rotation.y, car.transform.rotation.z);
+        transform.eulerAngles = new Vector3(car.transform.eulerAngles.x, transform.eulerAngles.y, car.transform.eulerAngles.z);
 
     }
 }

@@ -40,7 +40,7 @@ public class CarCamTarget : MonoBehaviour
         // The offsets are added along world y and z, not the car's own axes, so they don't turn
         // with the car. Example: a car at (10, 2, 5) puts the target at (10, -1, 4.4).
         transform.position = new Vector3(car.transform.position.x, car.transform.position.y + HeightFromCar, car.transform.position.z + DistanceFromCar);
-        transform.Rotate(car.transform.rotation.x, car.transform.rotation.y, car.transform.rotation.z);
+        transform.rotation = car.transform.rotation;
 
     }
 }

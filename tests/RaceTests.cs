@@ -108,6 +108,10 @@ public class RaceJobTests : GameTest
 		PlayerLoop.Run(0.5f);
 		Assert.True(car.isBraking);
 		Assert.True(car.velo < velo - 0.1f);
+		Assert.Equal(car.transform.rotation, Find<CarCamTarget>().transform.rotation);
+		Vector3 pitch = car.transform.eulerAngles, interior = Find<CarCamInteriorTarget>().transform.eulerAngles;
+		Assert.Equal(pitch.x, interior.x, 3);
+		Assert.Equal(0, interior.y, 3);
 	}
 
 	[Fact]
