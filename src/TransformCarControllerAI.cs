@@ -9,7 +9,7 @@ using System;
 public class TransformCarControllerAI : MonoBehaviour
 {
     Vector3 carPosition;
-    Quaternion carRotation;
+    Quaternion carRotation = Quaternion.identity;
     public float MaxSpeed,MaxSteer;
     public Vector3 StartPosition;
     public int lane;
@@ -53,6 +53,7 @@ public class TransformCarControllerAI : MonoBehaviour
         ChangingLane = -1;
         
     }
+    CancelInvoke ("DecideLaneChanging");
     int difficulty =   PlayerPrefs.GetInt("Difficulty");
      if (difficulty == 1)
         {
@@ -135,7 +136,7 @@ public class TransformCarControllerAI : MonoBehaviour
         {
             // Moves 0.02 per call until x passes the neighbouring centre. FixLanes then reads the
             // new lane from x, so lane 2 becomes 1.
-            if (lane == 2)
+            if (lane == 2 || lane == 1)
             {
                 if (carPosition.x < ( -1*3.1848f))
                 {
@@ -146,7 +147,7 @@ public class TransformCarControllerAI : MonoBehaviour
                     carPosition.x -= 0.02f;
                 }
             }
-            else if (lane == 4)
+            else if (lane == 4 || lane == 3)
             {
                 if (carPosition.x < (1.0187f))
                 {
@@ -160,7 +161,7 @@ public class TransformCarControllerAI : MonoBehaviour
         }
         else if (ChangingLane == 1)
         {
-            if (lane == 1)
+            if (lane == 1 || lane == 2)
             {
                 if (carPosition.x > (-1*1.0187f ))
                 {
@@ -171,7 +172,7 @@ public class TransformCarControllerAI : MonoBehaviour
                     carPosition.x += 0.02f;
                 }
             }
-            else if (lane == 3)
+            else if (lane == 3 || lane == 4)
             {
                 if (carPosition.x > (3.1848f))
                 {
@@ -210,8 +211,7 @@ public class TransformCarControllerAI : MonoBehaviour
 		}
         if (coll.collider.name.Contains("Player"))
         {
-            // Touching the player starts a change at once and adds another pending call next to
-            // any already scheduled.
+            // Touching the player starts a change at once, which schedules the next one.
             DecideLaneChanging();
         }
     }

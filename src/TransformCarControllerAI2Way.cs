@@ -36,6 +36,7 @@ public class TransformCarControllerAI2Way : MonoBehaviour
         ChangingLane = -1;
         
     }
+		CancelInvoke ("DecideLaneChanging");
 		Invoke ("DecideLaneChanging", UnityEngine.Random.Range(10,20));
     }
 
@@ -102,7 +103,7 @@ public class TransformCarControllerAI2Way : MonoBehaviour
         {
             // Each step is 0.02 until x passes the neighbouring centre; the next FixLanes then
             // picks up the new lane.
-            if (lane == 2)
+            if (lane == 2 || lane == 1)
             {
                 if (carPosition.x < ( -1*3.1848f))
                 {
@@ -113,7 +114,7 @@ public class TransformCarControllerAI2Way : MonoBehaviour
                     carPosition.x -= 0.02f;
                 }
             }
-            else if (lane == 4)
+            else if (lane == 4 || lane == 3)
             {
                 if (carPosition.x < (1.0187f))
                 {
@@ -127,7 +128,7 @@ public class TransformCarControllerAI2Way : MonoBehaviour
         }
         else if (ChangingLane == 1)
         {
-            if (lane == 1)
+            if (lane == 1 || lane == 2)
             {
                 if (carPosition.x > (-1*1.0187f ))
                 {
@@ -138,7 +139,7 @@ public class TransformCarControllerAI2Way : MonoBehaviour
                     carPosition.x += 0.02f;
                 }
             }
-            else if (lane == 3)
+            else if (lane == 3 || lane == 4)
             {
                 if (carPosition.x > (3.1848f))
                 {

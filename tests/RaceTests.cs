@@ -14,6 +14,18 @@ public class RaceTests : GameTest
 		PlayerLoop.Run(3);
 		Assert.Equal(2, car.lane);
 		Assert.Equal(Scenes.Lanes[1], car.transform.position.x, 3);
+		Assert.Equal(Quaternion.identity, car.transform.rotation);
+
+		// Touching a car halfway back to lane 1 turns it round to lane 2.
+		car.DecideLaneChanging();
+		PlayerLoop.Run(0.5f);
+		TransformCarControllerAI other = game.AICars[1];
+		other.gameObject.AddComponent<Rigidbody>();
+		other.transform.position = car.transform.position;
+		PlayerLoop.Run(3);
+		Assert.Equal(0, car.ChangingLane);
+		Assert.Equal(2, car.lane);
+		Assert.Equal(Scenes.Lanes[1], car.transform.position.x, 3);
 	}
 
 	[Fact]
