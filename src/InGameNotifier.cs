@@ -135,11 +135,11 @@ public class InGameNotifier : MonoBehaviour {
 		if (Social.Active.localUser.authenticated) {
 			if (Shared.Instance.mode == 1) {
 				((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (andLeaderboardId1);
-			} if (Shared.Instance.mode == 2) {
+			} else if (Shared.Instance.mode == 2) {
 				((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (andLeaderboardId2);
-			} if (Shared.Instance.mode == 3) {
+			} else if (Shared.Instance.mode == 3) {
 				((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (andLeaderboardId3);
-			} if (Shared.Instance.mode == 4) {
+			} else if (Shared.Instance.mode == 4) {
 				((PlayGamesPlatform)Social.Active).ShowLeaderboardUI (andLeaderboardId1);
 			} else {
 				PlayGamesPlatform.Activate ();
@@ -929,7 +929,7 @@ public class InGameNotifier : MonoBehaviour {
 				Everyplay.StopRecording ();
 		} else {
 			PauseScreen.alpha = 0;
-			Time.timeScale = 1;
+			Time.timeScale = Difficulty == 2 ? 1.3f : Difficulty == 3 ? 1.4f : 1;
 			if (ReplayOptionEnabled == 1) 
 				Everyplay.ResumeRecording ();
 		}
@@ -970,7 +970,7 @@ public class InGameNotifier : MonoBehaviour {
 			for (int i = 0; i < AICars.Length; i++) {
 
 				if(AICars[i].lane == currentlane){
-					if (AICars [i].transform.position.z - CurrentCar.transform.position.z < f)
+					if (AICars [i].transform.position.z - CurrentCar.transform.position.z > 0 && AICars [i].transform.position.z - CurrentCar.transform.position.z < f)
 					{
 						f = AICars [i].transform.position.z - CurrentCar.transform.position.z;
 						closestAI = AICars[i];
@@ -982,7 +982,7 @@ public class InGameNotifier : MonoBehaviour {
 		if (Shared.Instance.mode == 2) {
 			for (int i = 0; i < AICars2Way.Length; i++) {
 				if(AICars2Way[i].lane == currentlane){
-					if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < f)
+					if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z > 0 && AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < f)
 					{
 						f = AICars2Way [i].transform.position.z - CurrentCar.transform.position.z;
 						closestAI = AICars2Way[i];

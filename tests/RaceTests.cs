@@ -35,9 +35,13 @@ public class RaceTests : GameTest
 		TransformCarControllerAI ahead = game.AICars[2];
 		ahead.transform.position = new Vector3(Scenes.Lanes[2], 0, game.PlayerCars[0].transform.position.z + 10);
 
+		TransformCarControllerAI behind = game.AICars[3];
+		behind.transform.position = new Vector3(Scenes.Lanes[2], 0, game.PlayerCars[0].transform.position.z - 5);
+		behind.lane = 3;
+
 		game.OnHornPress();
 		Assert.Equal(1, ahead.ChangingLane);
-		Assert.Equal(0, game.AICars[3].ChangingLane);
+		Assert.Equal(0, behind.ChangingLane);
 	}
 
 	[Fact]
@@ -212,6 +216,7 @@ public class RaceJobTests : GameTest
 	public void PauseStopsTimeAndResumesOrReloadsWithNewControls()
 	{
 		PlayerPrefs.SetInt("ReplayState", 1);
+		PlayerPrefs.SetInt("Difficulty", 2);
 		InGameNotifier game = Race(1);
 		TransformCarController car = game.PlayerCars[0];
 		game.OnPauseClick();
@@ -227,7 +232,7 @@ public class RaceJobTests : GameTest
 		Assert.Equal("OFF", PlayerPrefs.GetString("Music"));
 
 		game.OnPauseScreenRaceClick();
-		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1.3f, Time.timeScale);
 		Assert.False(Everyplay.IsPaused());
 		PlayerLoop.Run(0.1f);
 		Assert.True(car.transform.position.z > z);
