@@ -439,6 +439,9 @@ void Awake()
     {
 		// Remove event handlers
 		Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
+		Chartboost.didFailToLoadMoreApps -= didFailToLoadMoreApps;
+		Chartboost.didDismissMoreApps -= didDismissMoreApps;
+		Chartboost.didCloseMoreApps -= didCloseMoreApps;
     }
 
     public void onLeaderBoard()
@@ -1400,7 +1403,7 @@ void Awake()
 				popup.alpha = 0;
 			}
 			carPowerUps();
-		} else if (Shared.Instance.currency >= carColorPrice && float.Parse (Shared.Instance.carColor [currentColor]) > 0) {
+		} else if (carPrice == 0 && Shared.Instance.currency >= carColorPrice && float.Parse (Shared.Instance.carColor [currentColor]) > 0) {
 			Shared.Instance.carColor [currentColor] = "0";
 			Shared.Instance.storeCarColor(currentCar.ToString());
 			Shared.Instance.currency -= carColorPrice;
@@ -1426,7 +1429,7 @@ void Awake()
 		if (RewardOpen == true) {
 			dayCheck ();
 		}
-		if(MainMenu.alpha == 1 && Input.GetKeyDown (KeyCode.Escape)){
+		if((MainMenu.alpha == 1 || quitPanel.alpha == 1) && Input.GetKeyDown (KeyCode.Escape)){
 			if (quitPanel.alpha == 1) {
 				quitPanel.alpha = 0;
 				MainMenu.alpha = 1;

@@ -107,6 +107,10 @@ public class MenuTests : GameTest
 		menu.popupYesClicked();
 		Assert.Equal(1, menu.BuyCashSelection.alpha);
 		Assert.Equal(5000, Shared.Instance.currency);
+		menu.onCarPaintChangeLeft();
+		menu.popupYesClicked();
+		Assert.Equal(5000, Shared.Instance.currency);
+		menu.onCarPaintChangeRight();
 
 		Shared.Instance.currency = 12000;
 		menu.carUnlockClicked();
