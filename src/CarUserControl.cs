@@ -88,6 +88,7 @@ public class CarUserControl : MonoBehaviour
 				Debug.Log("destroyed");
             }
             isHit = true;
+            CancelInvoke("StopHitEffect");
             Invoke("StopHitEffect", 1);
             // Health never drops below 0. A car hit costs 20 and a side hit 10, so health 15
             // becomes 0 and 50 becomes 30.

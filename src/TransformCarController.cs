@@ -285,7 +285,7 @@ public float singleSteer;
         }
     }
      public void lesssound(){
-         if (velo >= diffSpeed && isBraking) {
+         if (velo >= diffSpeed && isBraking && !brakeSound.isPlaying) {
             brakeSound.Play();
         }
           // Drops pitch by 0.009 per call while it is at or above 1.1.

@@ -55,8 +55,9 @@ public class colliderControl : MonoBehaviour
                 {
                     nearTransValue++;
                     nearTransText.text = nearTransValue.ToString();
-                    // Shows the label now and hides it 2.5 s later; isActive true makes the first
-                    // call play forward.
+                    // Shows the label now and hides it 2.5 s after the last score; isActive true
+                    // makes the first call play forward.
+                    CancelInvoke("showLabel2");
                     InvokeRepeating("showLabel2", 0f, 2.5f);
                     isActive = true;	
                 }
@@ -79,6 +80,7 @@ public class colliderControl : MonoBehaviour
                 {
                     nearTransValue++;
                     nearTransText.text = nearTransValue.ToString();
+                    CancelInvoke("showLabel2");
                     InvokeRepeating("showLabel2", 0f, 2.5f);
                     isActive = true;
                 }
