@@ -25,25 +25,24 @@ public class colliderControl : MonoBehaviour
         // parent with a TransformCarController.
         nearTransText = neartrans.transform.FindChild("SpeedTimerLabel").GetComponent<UILabel>();
         nearTransPlay = neartrans.GetComponent<UIPlayTween>();
-        myTransformController = transform.parent.GetComponent<TransformCarController>(); ;
+        myTransformController = transform.parent.GetComponent<TransformCarController>();
     }
     void Update()
     {
 
         speed = (int)(myTransformController.velo * 209);
-        RaycastHit myCollider, rightHit;
-        // Both rays start 0.6 up. This one casts along +x and feeds rightCar; rightHit casts along
-        // -x and feeds leftCar.
-        Physics.Raycast(transform.position + Vector3.up * 0.6f, Vector3.right, out myCollider);
-        Physics.Raycast(transform.position + Vector3.up * 0.6f, -Vector3.right, out rightHit);
+        RaycastHit rightHit, leftHit;
+        // Both rays start 0.6 up: rightHit casts along +x and feeds rightCar, leftHit along -x.
+        Physics.Raycast(transform.position + Vector3.up * 0.6f, Vector3.right, out rightHit);
+        Physics.Raycast(transform.position + Vector3.up * 0.6f, -Vector3.right, out leftHit);
 
         // A hit at 1 unit or more neither latches nor releases, so the latched car is kept until
         // the ray loses AICars.
-        if (myCollider.collider != null && myCollider.collider.tag == "AICars")
+        if (rightHit.collider != null && rightHit.collider.tag == "AICars")
         {
-            if (myCollider.distance < 1f)
+            if (rightHit.distance < 1f)
             {
-                rightCar = (myCollider.transform).gameObject;
+                rightCar = rightHit.transform.gameObject;
             }
         }
         else
@@ -65,11 +64,11 @@ public class colliderControl : MonoBehaviour
             }
         }
 
-        if (rightHit.collider != null && rightHit.collider.tag == "AICars")
+        if (leftHit.collider != null && leftHit.collider.tag == "AICars")
         {
-            if (rightHit.distance < 1f)
+            if (leftHit.distance < 1f)
             {
-                leftCar = (rightHit.transform).gameObject;
+                leftCar = leftHit.transform.gameObject;
             }
         }
         else
