@@ -904,15 +904,15 @@ public class InGameNotifier : MonoBehaviour {
 		Time.timeScale = 0;
 		PauseScreen.alpha = 1;
 		if (soundstate == ToggleButtonStates.Closed) {
-			TweenScale.Begin (sound.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (sound.gameObject, 0, Vector3.zero);
 		} else {
-			TweenScale.Begin (sound.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (sound.gameObject, 0, Vector3.one);
 		}
 
 		if (musicstate == ToggleButtonStates.Closed) {
-			TweenScale.Begin (music.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (music.gameObject, 0, Vector3.zero);
 		} else {
-			TweenScale.Begin (music.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (music.gameObject, 0, Vector3.one);
 		}
 	}
 
@@ -1037,35 +1037,35 @@ public class InGameNotifier : MonoBehaviour {
 		tiltcontrolstate = PlayerPrefs.GetString("Controller", "isTilt").Equals("isTilt") ? ToggleButtonStates.Open : ToggleButtonStates.Closed;
 
 		if (soundstate == ToggleButtonStates.Closed) {
-			TweenScale.Begin (sound.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (sound.gameObject, 0, Vector3.zero);
 		} else {
-			TweenScale.Begin (sound.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (sound.gameObject, 0, Vector3.one);
 		}
 
 		if (musicstate == ToggleButtonStates.Closed) {
-			TweenScale.Begin (music.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (music.gameObject, 0, Vector3.zero);
 		} else {
-			TweenScale.Begin (music.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (music.gameObject, 0, Vector3.one);
 		}
 
 		if (tiltcontrolstate == ToggleButtonStates.Open) {
-			TweenScale.Begin (control01.gameObject.gameObject, 0, Vector3.one);
-			TweenScale.Begin (control02.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (control01.gameObject, 0, Vector3.one);
+			TweenScale.Begin (control02.gameObject, 0, Vector3.zero);
 		} else {
-			TweenScale.Begin (control01.gameObject.gameObject, 0, Vector3.zero);
-			TweenScale.Begin (control02.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (control01.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (control02.gameObject, 0, Vector3.one);
 		}
 	}
 
 	public void OnPauseSoundClick(){
 		if (soundstate == ToggleButtonStates.Open) {
-			TweenScale.Begin (sound.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (sound.gameObject, 0, Vector3.zero);
 			soundstate = ToggleButtonStates.Closed;
 			PlayerPrefs.SetString ("Sound", soundstate == ToggleButtonStates.Open ? "ON" : "OFF");
 			AudioListener.volume = 0;
 
 		} else {
-			TweenScale.Begin (sound.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (sound.gameObject, 0, Vector3.one);
 			soundstate = ToggleButtonStates.Open;
 			PlayerPrefs.SetString ("Sound", soundstate == ToggleButtonStates.Open ? "ON" : "OFF");
 			AudioListener.volume = 1;
@@ -1075,12 +1075,12 @@ public class InGameNotifier : MonoBehaviour {
 
 	public void OnPauseMusicClick(){
 		if (musicstate == ToggleButtonStates.Open) {
-			TweenScale.Begin (music.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (music.gameObject, 0, Vector3.zero);
 			musicstate = ToggleButtonStates.Closed;
 			PlayerPrefs.SetString ("Music", musicstate == ToggleButtonStates.Open ? "ON" : "OFF");
 			audioS.volume = 0;
 		} else {
-			TweenScale.Begin (music.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (music.gameObject, 0, Vector3.one);
 			musicstate = ToggleButtonStates.Open;
 			PlayerPrefs.SetString ("Music", musicstate == ToggleButtonStates.Open ? "ON" : "OFF");
 			audioS.volume = 1;
@@ -1090,14 +1090,14 @@ public class InGameNotifier : MonoBehaviour {
 	public void OnPauseControl01Click(){
 		Debug.Log ("OPC1C");
 		if (tiltcontrolstate == ToggleButtonStates.Closed) {
-			TweenScale.Begin (control01.gameObject.gameObject, 0, Vector3.one);
-			TweenScale.Begin (control02.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (control01.gameObject, 0, Vector3.one);
+			TweenScale.Begin (control02.gameObject, 0, Vector3.zero);
 
 			tiltcontrolstate = ToggleButtonStates.Open;
 
 		}else {
-			TweenScale.Begin (control01.gameObject.gameObject, 0, Vector3.zero);
-			TweenScale.Begin (control02.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (control01.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (control02.gameObject, 0, Vector3.one);
 			tiltcontrolstate = ToggleButtonStates.Closed;
 
 		}
@@ -1111,13 +1111,13 @@ public class InGameNotifier : MonoBehaviour {
 	}
 	public void OnPauseControl02Click(){
 		if (tiltcontrolstate == ToggleButtonStates.Open) {
-			TweenScale.Begin (control01.gameObject.gameObject, 0, Vector3.zero);
-			TweenScale.Begin (control02.gameObject.gameObject, 0, Vector3.one);
+			TweenScale.Begin (control01.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (control02.gameObject, 0, Vector3.one);
 			tiltcontrolstate = ToggleButtonStates.Closed;
 
 		} else {
-			TweenScale.Begin (control01.gameObject.gameObject, 0, Vector3.one);
-			TweenScale.Begin (control02.gameObject.gameObject, 0, Vector3.zero);
+			TweenScale.Begin (control01.gameObject, 0, Vector3.one);
+			TweenScale.Begin (control02.gameObject, 0, Vector3.zero);
 			tiltcontrolstate = ToggleButtonStates.Open;
 		}
 		switch (selectedCtrl) {
