@@ -56,7 +56,7 @@ public class InGameNotifier : MonoBehaviour {
 
 	int SavedHighscore;
 
-	int tempLane2;
+	int playerLane;
 	int overTakeCount;
 	bool isFast;
 	float timeStart;
@@ -581,20 +581,20 @@ public class InGameNotifier : MonoBehaviour {
 	public void OverTakes(){
 
 		if (CurrentCar.transform.position.x > -3.7723f && CurrentCar.transform.position.x < -2.2696f) {
-			tempLane2 = 1;
+			playerLane = 1;
 		} else if (CurrentCar.transform.position.x > -2.0485f && CurrentCar.transform.position.x < -0.165f) {
-			tempLane2 = 2;
+			playerLane = 2;
 		} else if (CurrentCar.transform.position.x > 0.165f && CurrentCar.transform.position.x < 2.0485f) {
-			tempLane2 = 3;
+			playerLane = 3;
 		} else if (CurrentCar.transform.position.x > 2.2696f && CurrentCar.transform.position.x < 3.7723f) {
-			tempLane2 = 4;
+			playerLane = 4;
 		} else {
-			tempLane2 = 0;
+			playerLane = 0;
 		}
 
 		if (Shared.Instance.mode == 1 || Shared.Instance.mode == 3 || Shared.Instance.mode == 4) {
 			for (int i = 0; i < AICars.Length; i++) {
-				if (tempLane2 == 1 && AICars [i].lane == 2) {
+				if (playerLane == 1 && AICars [i].lane == 2) {
 					if (CurrentCar.transform.position.x - AICars [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars [i].transform.position.x < -1.0) {
 						if (AICars [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -604,7 +604,7 @@ public class InGameNotifier : MonoBehaviour {
 						}
 					}
 				}
-				if (tempLane2 == 2 && AICars [i].lane == 3) {
+				if (playerLane == 2 && AICars [i].lane == 3) {
 					if (CurrentCar.transform.position.x - AICars [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars [i].transform.position.x < -1.0) {
 						if (AICars [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -614,7 +614,7 @@ public class InGameNotifier : MonoBehaviour {
 						}
 					}
 				}
-				if (tempLane2 == 3 && AICars [i].lane == 4) {
+				if (playerLane == 3 && AICars [i].lane == 4) {
 					if (CurrentCar.transform.position.x - AICars [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars [i].transform.position.x < -1.0) {
 						if (AICars [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -628,7 +628,7 @@ public class InGameNotifier : MonoBehaviour {
 		}
 		else if (Shared.Instance.mode == 2){
 			for (int i = 0; i < AICars2Way.Length; i++) {
-				if (tempLane2 == 1 && AICars2Way [i].lane == 2) {
+				if (playerLane == 1 && AICars2Way [i].lane == 2) {
 					if (CurrentCar.transform.position.x - AICars2Way [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars2Way [i].transform.position.x < -1.0) {
 						if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars2Way [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -638,7 +638,7 @@ public class InGameNotifier : MonoBehaviour {
 						}
 					}
 				}
-				if (tempLane2 == 2 && AICars2Way [i].lane == 3) {
+				if (playerLane == 2 && AICars2Way [i].lane == 3) {
 					if (CurrentCar.transform.position.x - AICars2Way [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars2Way [i].transform.position.x < -1.0) {
 						if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars2Way [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -648,7 +648,7 @@ public class InGameNotifier : MonoBehaviour {
 						}
 					}
 				}
-				if (tempLane2 == 3 && AICars2Way [i].lane == 4) {
+				if (playerLane == 3 && AICars2Way [i].lane == 4) {
 					if (CurrentCar.transform.position.x - AICars2Way [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars2Way [i].transform.position.x < -1.0) {
 						if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars2Way [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -660,7 +660,7 @@ public class InGameNotifier : MonoBehaviour {
 				}
 			}
 			for (int i = 0; i < AICars2WayOp.Length; i++) {
-				if (tempLane2 == 1 && AICars2WayOp [i].lane == 2) {
+				if (playerLane == 1 && AICars2WayOp [i].lane == 2) {
 					if (CurrentCar.transform.position.x - AICars2WayOp [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars2WayOp [i].transform.position.x < -1.0) {
 						if (AICars2WayOp [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars2WayOp [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -670,7 +670,7 @@ public class InGameNotifier : MonoBehaviour {
 						}
 					}
 				}
-				if (tempLane2 == 2 && AICars2WayOp [i].lane == 3) {
+				if (playerLane == 2 && AICars2WayOp [i].lane == 3) {
 					if (CurrentCar.transform.position.x - AICars2WayOp [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars2WayOp [i].transform.position.x < -1.0) {
 						if (AICars2WayOp [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars2WayOp [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -680,7 +680,7 @@ public class InGameNotifier : MonoBehaviour {
 						}
 					}
 				}
-				if (tempLane2 == 3 && AICars2WayOp [i].lane == 4) {
+				if (playerLane == 3 && AICars2WayOp [i].lane == 4) {
 					if (CurrentCar.transform.position.x - AICars2WayOp [i].transform.position.x > -1.8 && CurrentCar.transform.position.x - AICars2WayOp [i].transform.position.x < -1.0) {
 						if (AICars2WayOp [i].transform.position.z - CurrentCar.transform.position.z < 0 && AICars2WayOp [i].transform.position.z - CurrentCar.transform.position.z > -5) {
 							overTakeCount++;
@@ -798,9 +798,8 @@ public class InGameNotifier : MonoBehaviour {
 			cameraButton.enabled = false;
 			GameOverDistance.text = distance.text+" KM";
 
-			string pls = distance.text;
-			float totalDistnace = float.Parse(pls);
-			float distanceMoney = (totalDistnace*10)+(alinanCheckpoint*100);
+			float totalDistance = float.Parse(distance.text);
+			float distanceMoney = (totalDistance*10)+(alinanCheckpoint*100);
 			GameOverDistanceMoney.text = distanceMoney.ToString("f0");
 			totalSpeed.text = elapsedTime.ToString ("00.0")+" S";
 			overtake.text = overTakeCount.ToString ();
@@ -809,28 +808,28 @@ public class InGameNotifier : MonoBehaviour {
 			nearTransitionMoney.text = (transitions * 20).ToString ();
 			
 			overtakeMoney.text = (overTakeCount * 20).ToString ();
-			float result3;
-			if (float.TryParse(elapsedTime.ToString ("00.0"), out result3)) {
-				totalSpeedMoney.text = (result3 * 10).ToString ();
+			float topSpeedTime;
+			if (float.TryParse(elapsedTime.ToString ("00.0"), out topSpeedTime)) {
+				totalSpeedMoney.text = (topSpeedTime * 10).ToString ();
 			}
-			float result2;
-			if (float.TryParse (GameOverDistanceMoney.text, out result2) &&
-			    float.TryParse (overtakeMoney.text, out result2) &&
-			    float.TryParse (totalSpeedMoney.text, out result2)) {
-				result2 = float.Parse (GameOverDistanceMoney.text);
-				result2 += float.Parse (overtakeMoney.text);
-				result2 += float.Parse (totalSpeedMoney.text);
-				result2 += (transitions * 20);
+			float total;
+			if (float.TryParse (GameOverDistanceMoney.text, out total) &&
+			    float.TryParse (overtakeMoney.text, out total) &&
+			    float.TryParse (totalSpeedMoney.text, out total)) {
+				total = float.Parse (GameOverDistanceMoney.text);
+				total += float.Parse (overtakeMoney.text);
+				total += float.Parse (totalSpeedMoney.text);
+				total += (transitions * 20);
 				if (Shared.Instance.isMultiplier ()) {
-					result2 *= 2;
-					totalMoney.text = result2.ToString ();
-					Shared.Instance.currency += result2;
+					total *= 2;
+					totalMoney.text = total.ToString ();
+					Shared.Instance.currency += total;
 					Debug.Log ("Before save currency multiply: " + Shared.Instance.currency);
 					Shared.Instance.SaveScore ();
 					Debug.Log ("after save currency: " + Shared.Instance.currency);
 				} else {
-					totalMoney.text = result2.ToString ();
-					Shared.Instance.currency += result2;
+					totalMoney.text = total.ToString ();
+					Shared.Instance.currency += total;
 					Debug.Log ("brfore save currency: " + Shared.Instance.currency);
 					Shared.Instance.SaveScore ();
 					Debug.Log ("after save currency: " + Shared.Instance.currency);
@@ -952,7 +951,7 @@ public class InGameNotifier : MonoBehaviour {
 		hornAudio.Play ();
 		TransformCarControllerAI closestAI = null;
 
-		float f = 1000000.0f;
+		float closestDistance = 1000000.0f;
 		int currentlane;
 		if (CurrentCar.transform.position.x > -3.7723f && CurrentCar.transform.position.x < -2.2696f) {
 			currentlane = 1;
@@ -970,9 +969,9 @@ public class InGameNotifier : MonoBehaviour {
 			for (int i = 0; i < AICars.Length; i++) {
 
 				if(AICars[i].lane == currentlane){
-					if (AICars [i].transform.position.z - CurrentCar.transform.position.z > 0 && AICars [i].transform.position.z - CurrentCar.transform.position.z < f)
+					if (AICars [i].transform.position.z - CurrentCar.transform.position.z > 0 && AICars [i].transform.position.z - CurrentCar.transform.position.z < closestDistance)
 					{
-						f = AICars [i].transform.position.z - CurrentCar.transform.position.z;
+						closestDistance = AICars [i].transform.position.z - CurrentCar.transform.position.z;
 						closestAI = AICars[i];
 					}
 				}
@@ -982,15 +981,15 @@ public class InGameNotifier : MonoBehaviour {
 		if (Shared.Instance.mode == 2) {
 			for (int i = 0; i < AICars2Way.Length; i++) {
 				if(AICars2Way[i].lane == currentlane){
-					if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z > 0 && AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < f)
+					if (AICars2Way [i].transform.position.z - CurrentCar.transform.position.z > 0 && AICars2Way [i].transform.position.z - CurrentCar.transform.position.z < closestDistance)
 					{
-						f = AICars2Way [i].transform.position.z - CurrentCar.transform.position.z;
+						closestDistance = AICars2Way [i].transform.position.z - CurrentCar.transform.position.z;
 						closestAI = AICars2Way[i];
 					}
 				}
 			}
 		}
-		if (!(closestAI == null) && f < 20) {
+		if (closestAI != null && closestDistance < 20) {
 			closestAI.DecideLaneChanging();
 		}
 
