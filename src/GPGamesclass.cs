@@ -1,5 +1,5 @@
 /// <summary>
-/// Kept apart from PlayGamesFile2. A name such as leaderboard_one_way_score can hold a different id
+/// Kept apart from GPGSIds. A name such as leaderboard_one_way_score can hold a different id
 /// in each class, so the class a caller references decides which id is sent to Play Games.
 /// </summary>
 public static class GPGamesclass{

@@ -2,7 +2,7 @@
 /// Play Games ids. These are consts, so callers in other assemblies keep the old value until they
 /// are rebuilt.
 /// </summary>
-public static class PlayGamesFile2 {
+public static class GPGSIds {
 
 
     public const string achievement_1000_score = "CggIu9-EXAMPLE";
